@@ -479,10 +479,7 @@ public class GameManager : MonoBehaviour
 
     public void OnClickRateUs()
     {
-
-
-
-
+        Application.OpenURL("market://details?id=" + Application.identifier);
     }
     
     public void OnclickLatter()

@@ -66,7 +66,7 @@ public class LevelSelectionDemo : MonoBehaviour
             WinterMode.GetComponentInChildren<Button>().interactable = true;
             isSecondMode = true;
         }
-        if (PlayerPrefs.GetInt("levels") == 14)
+        if (PlayerPrefs.GetInt("levels") >= 14)
         {
             winterLock.SetActive(false);
             WinterMode.GetComponentInChildren<Button>().interactable = true;

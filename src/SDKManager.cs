@@ -53,14 +53,19 @@ public class SDKManager : MonoBehaviour
 
     void Start()
     {
+        if (Application.platform == RuntimePlatform.Android)
+        {
+            ac = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+            ao = ac.GetStatic<AndroidJavaObject>("currentActivity");
+            StartCoroutine(SDKVerified());
+        }
     }
 
 
 
     /// <summary>
-    /// Waits five seconds, calls "verified", then sends placeholder role data. The field ao is
-    /// never assigned in this class, so both Call lines depend on it being set before this
-    /// coroutine runs.
+    /// Waits five seconds, calls "verified", then sends placeholder role data. Start assigns ao
+    /// before it starts this coroutine.
     /// </summary>
     IEnumerator SDKVerified()
     {
