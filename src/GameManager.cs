@@ -246,6 +246,7 @@ public class GameManager : MonoBehaviour
     /// </summary>
     public void showPause()
     {
+        isGamePlay = false;
         GameObject.FindGameObjectWithTag("Player").GetComponent<Rigidbody>().isKinematic = true;
         AudioListener.pause = true;
 
@@ -278,6 +279,7 @@ public class GameManager : MonoBehaviour
     /// </summary>
     public void showlevelComplete()
     {
+        isGamePlay = false;
         AudioListener.pause = true; 
         loadingPanel.SetActive(true);
         
@@ -325,6 +327,7 @@ public class GameManager : MonoBehaviour
 
     public void showLevelFailed()
     {
+        isGamePlay = false;
         loadingPanel.SetActive(true);
         AudioListener.pause = true;
 
@@ -359,6 +362,7 @@ public class GameManager : MonoBehaviour
 
     public void LevelFailedOnTimeEnd()
     {
+        isGamePlay = false;
         loadingPanel.SetActive(true);
         AudioListener.pause = true;
 

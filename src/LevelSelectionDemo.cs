@@ -206,7 +206,7 @@ public class LevelSelectionDemo : MonoBehaviour
             nav = new Navigation();
             nav.mode = Navigation.Mode.Explicit;
 
-            nav.selectOnLeft = (i - 1 >= 0) ? levelspanel2.transform.GetChild(i - 1).GetComponent<Button>() : null;
+            nav.selectOnLeft = (i - 1 >= 15) ? levelspanel2.transform.GetChild(i - 1).GetComponent<Button>() : null;
 
             nav.selectOnRight = (i + 1 <= PlayerPrefs.GetInt("levels2")) ? levelspanel2.transform.GetChild(i + 1).GetComponent<Button>() : null;
 

@@ -20,14 +20,14 @@ public class SDKManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Awake sets instance when the component loads. If this runs before then, it creates one with
-    /// new, which has no GameObject and so never receives native callbacks.
+    /// Awake sets instance when the component loads. If this runs before then, it creates the
+    /// component on a new GameObject, whose Awake names it so that it receives native callbacks.
     /// </summary>
     public static SDKManager GetInstance()
     {
         if (instance == null)
         {
-            instance = new SDKManager();
+            instance = new GameObject("SDKManager").AddComponent<SDKManager>();
         }
         return instance;
     }

@@ -148,9 +148,12 @@ public class JobTests
     public void FailedAndTimeUpPanelsShowAfterTheAd()
     {
         Play(1);
-        Do("call GameManager showLevelFailed", "wait 5");
+        Do("call GameManager showLevelFailed", "wait 1", "key Escape", "wait 4");
         Assert.True(Game.levelFailedPanel.activeSelf);
         Assert.False(Game.loadingPanel.activeSelf);
+        Do("wait 5");
+        Assert.True(Game.levelFailedPanel.activeSelf);
+        Assert.False(Game.PausePanel.activeSelf);
         Do("call GameManager LevelFailedOnTimeEnd", "wait 5");
         Assert.True(Game.levelFailedPanelForTimeEnd.activeSelf);
     }
