@@ -7,7 +7,7 @@ using UnityEngine.UI;
 using Object = UnityEngine.Object;
 
 /// <summary>
-/// The start: does the engine's part on the stand-in of stubs/. It registers the two scenes,
+/// The entry point: does the engine's part on the stand-in of stubs/. It registers the two scenes,
 /// loads the main menu, then runs the commands typed on standard input, a line each.
 /// </summary>
 public static class Host

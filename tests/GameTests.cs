@@ -10,13 +10,13 @@ using Object = UnityEngine.Object;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// Each job of shared/JOBS.md from the example's start, then the rules the jobs rest on.
+/// Each task of the game from the example's entry point, then the rules those tasks rest on.
 /// </summary>
-public class JobTests
+public class GameTests
 {
     readonly StringWriter output = new StringWriter();
 
-    public JobTests()
+    public GameTests()
     {
         Console.SetOut(output);
         Host.Start();
